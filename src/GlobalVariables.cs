@@ -52,8 +52,6 @@ public class GlobalVariables : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("MinjaIndex", 0);
 		}
-
-		Application.LoadLevel("MainMenu");
 	}
 
 
