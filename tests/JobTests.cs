@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -97,8 +98,8 @@ public class JobTests : Game
 			Host.Wait(0.02f);
 			for(int i = 0; i < 2; i++)
 			{
-				lowest[i] = Mathf(lowest[i], platforms[i].transform.position.x, false);
-				highest[i] = Mathf(highest[i], platforms[i].transform.position.x, true);
+				lowest[i] = Math.Min(lowest[i], platforms[i].transform.position.x);
+				highest[i] = Math.Max(highest[i], platforms[i].transform.position.x);
 			}
 		}
 		for(int i = 0; i < 2; i++)
@@ -108,11 +109,6 @@ public class JobTests : Game
 			Assert.InRange(highest[i], edge, edge + 0.2f);
 			Assert.InRange(lowest[i], -edge - 0.2f, -edge);
 		}
-	}
-
-	static float Mathf(float a, float b, bool greater)
-	{
-		return (b > a) == greater ? b : a;
 	}
 
 	[Fact]
