@@ -87,10 +87,10 @@ public static class Host
 	{
 		Console.WriteLine("scene " + Application.loadedLevelName + " time " + Number(Time.time) + " timeScale " + Number(Time.timeScale));
 		foreach(TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh>())
-			Console.WriteLine("text " + text.gameObject.name + ": " + text.text);
+			Console.WriteLine("text " + text.gameObject.name + " colour (" + Number(text.color.r) + ", " + Number(text.color.g) + ", " + Number(text.color.b) + "): " + text.text);
 		foreach(SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
 			if(sprite.GetComponent<MovingPlatform>() == null)
-				Console.WriteLine("sprite " + sprite.gameObject.name + ": " + SpriteName(sprite));
+				Console.WriteLine("sprite " + sprite.gameObject.name + ": " + SpriteName(sprite) + " at " + Position(sprite.transform));
 		foreach(MovingPlatform platform in UnityEngine.Object.FindObjectsOfType<MovingPlatform>())
 			Console.WriteLine("platform at " + Position(platform.transform) + " width " + Number(platform.GetComponent<BoxCollider2D>().size.x) + " speed " + Number(platform.speed) + " sprite " + SpriteName(platform.GetComponent<SpriteRenderer>()));
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
@@ -120,18 +120,19 @@ public static class Host
 		Frame();
 	}
 
-	// Onto the lowest platform above that spans the character's x, its GroundCheck on the
-	// platform's top; else up out of contact for one frame and back down where it started.
+	// Up to the lowest platform above, and no higher: where it spans the character's x, onto it,
+	// its GroundCheck on the platform's top; else up out of contact for one frame and back down
+	// where it started.
 	static void Fly(GameObject player)
 	{
 		player.rigidbody2D.velocity = new Vector2(0f, 0f);
 		Vector3 start = player.transform.position;
 		BoxCollider2D landing = UnityEngine.Object.FindObjectsOfType<MovingPlatform>()
 			.Select(p => p.GetComponent<BoxCollider2D>())
-			.Where(c => c.bounds.center.y > start.y && c.bounds.min.x <= start.x && start.x <= c.bounds.max.x)
+			.Where(c => c.bounds.center.y > start.y)
 			.OrderBy(c => c.bounds.center.y)
 			.FirstOrDefault();
-		if(landing != null)
+		if(landing != null && landing.bounds.min.x <= start.x && start.x <= landing.bounds.max.x)
 		{
 			player.transform.position = new Vector3(start.x, landing.bounds.max.y + start.y - Feet(player).center.y, start.z);
 			return;

@@ -73,11 +73,12 @@ public abstract class Game : IDisposable
 		Host.Wait(0.02f);
 	}
 
-	// Lands, then taps when no platform above is under the character: it falls to its death.
+	// Lands, then taps when the next platform up is not under the character but the one above it
+	// is: a jump reaches the next platform and no higher, so it falls to its death.
 	protected static void Crash()
 	{
 		Land();
-		TapWhen(above => above.All(p => Inside(p) < -0.2f));
+		TapWhen(above => Inside(above[0]) < -0.2f && Inside(above[1]) > 0.2f);
 		Host.Wait(0.02f);
 	}
 

@@ -76,7 +76,9 @@ public class JobTests : Game
 	[Fact]
 	public void LevelStartsWithTheSavedCharacterScoreAndTwoPlatforms()
 	{
-		Level(2);
+		Menu();
+		PlayerPrefs.SetInt("MinjaIndex", 2);
+		Host.Click("PlayButton");
 		Assert.Equal("Character3(Clone)", Player.name);
 		Assert.Equal(0f, Player.transform.position.x);
 		Assert.Equal(-7.19f, Player.transform.position.y);

@@ -66,6 +66,7 @@ namespace UnityEngine
 				Wake(b);
 			foreach(MonoBehaviour b in Behaviours())
 				Send(b, "OnLevelWasLoaded", index);
+			StartPending();
 		}
 
 		public static void Frame()
