@@ -43,7 +43,6 @@ public abstract class Game : IDisposable
 		Menu();
 		PlayerPrefs.SetInt("MinjaIndex", minjaIndex);
 		Host.Click("PlayButton");
-		Host.Wait(0.02f);
 	}
 
 	protected static GameObject Player

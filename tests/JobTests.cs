@@ -76,9 +76,7 @@ public class JobTests : Game
 	[Fact]
 	public void LevelStartsWithTheSavedCharacterScoreAndTwoPlatforms()
 	{
-		Menu();
-		PlayerPrefs.SetInt("MinjaIndex", 2);
-		Host.Click("PlayButton");
+		Level(2);
 		Assert.Equal("Character3(Clone)", Player.name);
 		Assert.Equal(0f, Player.transform.position.x);
 		Assert.Equal(-7.19f, Player.transform.position.y);
@@ -256,14 +254,12 @@ public class JobTests : Game
 		Assert.Equal("Days: 2 Hours: 1", Text("HighscoreMenu"));
 		Assert.Equal(49, PlayerPrefs.GetInt("HighScore"));
 		Host.Click("RetryButton");
-		Host.Wait(0.02f);
 		Crash();
 		Assert.Equal("Days: 0 Hours: 1", Text("ScoreMenu"));
 		Assert.Equal("Days: 2 Hours: 1", Text("HighscoreMenu"));
 		Assert.Equal(49, PlayerPrefs.GetInt("HighScore"));
 		Assert.DoesNotContain("android PorukaOdUnity ShowAd", printed.Concat(Printed()));
 		Host.Click("RetryButton");
-		Host.Wait(0.02f);
 		Crash();
 		Assert.Contains("android PorukaOdUnity ShowAd", Printed());
 	}
@@ -308,7 +304,6 @@ public class JobTests : Game
 		Level();
 		Crash();
 		Host.Click("RetryButton");
-		Host.Wait(0.02f);
 		Assert.Equal("Level", Application.loadedLevelName);
 		Assert.Equal(-7.19f, Player.transform.position.y);
 		Assert.Equal("Days: 0 Hours: 0", Text("Score"));
