@@ -52,7 +52,7 @@ static class Scenes
 		dayToNight.AddClip(dayToNight.clip, "DayToNight");
 
 		MakeCamera("ButtonsCamera", 5f);
-		new GameObject("NextCheckpoint").AddComponent<TextMesh>();
+		new GameObject("NextCheckpoint").AddComponent<TextMesh>().color = new Color(0.84f, 0.28f, 0.17f);
 		GameObject scoreHolder = new GameObject("ScoreHolder");
 		scoreHolder.AddComponent<SpriteRenderer>().sprite = Sprite("scoreHolder");
 		GameObject score = Child(scoreHolder, "Score", 0f);

@@ -169,6 +169,7 @@ public class JobTests : Game
 		Level();
 		AnimationState dayToNight = GameObject.Find("BackgroundAnimationHolder").animation["DayToNight"];
 		TextMesh label = GameObject.Find("NextCheckpoint").GetComponent<TextMesh>();
+		Assert.Equal(new Color(0.84f, 0.28f, 0.17f), label.color);
 		GlobalVariables.score = 11;
 		Printed();
 		Land();
