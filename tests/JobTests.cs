@@ -44,7 +44,6 @@ public class JobTests : Game
 		Assert.Equal("soundOff", GameObject.Find("SoundButton").GetComponent<SpriteRenderer>().sprite.name);
 		Printed();
 		Host.Click("PlayButton");
-		Host.Wait(0.02f);
 		Land();
 		Land();
 		Host.Click("PauseButtonHolder");
@@ -351,7 +350,6 @@ public class JobTests : Game
 	[Fact]
 	public void TheGameStartsAnalytics()
 	{
-		Host.Wait(0.02f);
 		Assert.Contains("analytics start YOUR_UNITY_ANALYTICS_APP_ID", Printed());
 	}
 }
