@@ -470,8 +470,7 @@ public class LevelManager : MonoBehaviour {
 			transitionParticle = GameObject.Find ("ChangeCharacterParticle");
 			transitionParticle.particleSystem.Play ();
 
-			// The player is destroyed here. Update still reads player through GetComponent once
-			// the 14 second check fires.
+			// The player is destroyed here. Update's 14 second check skips it from then on.
 			Destroy (player);
 		
 			GameObject.Find ("EndGameAnimationHolder").animation.Play ();
@@ -494,7 +493,9 @@ public class LevelManager : MonoBehaviour {
 		//gameover nqs passi me shum se 14 sec nga kontaktimi i fundit
 		if (Time.timeSinceLevelLoad - GlobalVariables.platformDestroyTime > 14f) {
 
-			player.GetComponent<PlayerControlls>().activePlatform.animation.Play();
+			if (player != null) {
+				player.GetComponent<PlayerControlls>().activePlatform.animation.Play();
+			}
 
 			if (PlayerPrefs.GetInt("Sound") == 1) {
 				SoundManager.tooLongStandingSound.Stop();
