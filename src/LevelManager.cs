@@ -375,7 +375,7 @@ public class LevelManager : MonoBehaviour {
 		//shfaqe score kur hapet lvli here te pare
 		TextMesh t = score.GetComponent<TextMesh>();
 		// score 50 shows "Days: 2 Hours: 2" through integer division and remainder by 24.
-		t.text = ("Days: ").ToString() + (GlobalVariables.score / 24).ToString() + (" Hours: ").ToString() + (GlobalVariables.score % 24).ToString();
+		t.text = "Days: " + (GlobalVariables.score / 24).ToString() + " Hours: " + (GlobalVariables.score % 24).ToString();
 	}
 	
 
@@ -385,7 +385,7 @@ public class LevelManager : MonoBehaviour {
 			
 		TextMesh t = score.GetComponent<TextMesh>();
 		// The display is refreshed after the increment, so it always shows the new hour.
-		t.text = ("Days: ").ToString() + (GlobalVariables.score / 24).ToString() + (" Hours: ").ToString() + (GlobalVariables.score % 24).ToString();
+		t.text = "Days: " + (GlobalVariables.score / 24).ToString() + " Hours: " + (GlobalVariables.score % 24).ToString();
 			
 		//dyshe boolin changeCharacter per tja mundesu perdorim per here te dyte tek krijimi i platformave
 		if (GlobalVariables.score % 5 == 0) {
@@ -466,9 +466,7 @@ public class LevelManager : MonoBehaviour {
 		/// </summary>
 		void GameOver() {
 		
-			GameObject transitionParticle;
-			transitionParticle = GameObject.Find ("ChangeCharacterParticle");
-			transitionParticle.particleSystem.Play ();
+			changeParticle.particleSystem.Play ();
 
 			// The player is destroyed here. Update's 14 second check skips it from then on.
 			Destroy (player);
