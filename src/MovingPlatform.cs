@@ -96,10 +96,9 @@ public class MovingPlatform : MonoBehaviour {
 
             // Every score band below overwrites this. A value of 12 would fall to the switch
             // default and keep the prefab's sprite and collider.
-            int rand = 12;
+            int randomPlatform = 12;
 
-            GameObject g;
-            float h;
+            GameObject newPlatform;
 
             // Score bands are 192 wide. As the score rises, the sprite index range slides down
             // toward shorter platforms and the speed range slides up.
@@ -107,256 +106,248 @@ public class MovingPlatform : MonoBehaviour {
 
                 // Integer range 6..11, so only the six longest sprites appear here (widths 3.84 to
                 // 5.12).
-                rand = Random.Range(6, 12);
+                randomPlatform = Random.Range(6, 12);
 
                 // Spawn x is anywhere in [-4, 4]. Y uses the current platformPositionY, which is
                 // only raised after this spawn.
-                g = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
+                newPlatform = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
                 // Float Random.Range includes both ends.
-                h = Random.Range(3f, 5f);
-                g.GetComponent<MovingPlatform>().speed = h;
+                newPlatform.GetComponent<MovingPlatform>().speed = Random.Range(3f, 5f);
 
                 // Speed spacing rule: a draw up to 1.5 above the last speed gets 1 added, and one
                 // up to 1.5 below gets 1 subtracted. A draw exactly equal or 1.5 or more away is
                 // kept. Example: last 4.0, draw 4.6 gives 5.6, draw 3.2 gives 2.2. Results can
                 // leave the drawn range, for example 3 - 1 = 2.
-                if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
-                    g.GetComponent<MovingPlatform>().speed += 1.0f;
+                if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed += 1.0f;
                     // All three branches store the final speed, so the next spawn compares against
                     // the nudged value.
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
-                else if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
-                    g.GetComponent<MovingPlatform>().speed -= 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                else if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed -= 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
                 else {
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
             }
             else if ((GlobalVariables.score >= 192) && (GlobalVariables.score < 384)) {
-                rand = Random.Range(4, 12);
+                randomPlatform = Random.Range(4, 12);
 
-                g = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
-                h = Random.Range(3f, 5.6f);
-                g.GetComponent<MovingPlatform>().speed = h;
+                newPlatform = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
+                newPlatform.GetComponent<MovingPlatform>().speed = Random.Range(3f, 5.6f);
 
-                if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
+                if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
                     // In this band only, the upward nudge is 0.6. The downward nudge stays 1.0.
-                    g.GetComponent<MovingPlatform>().speed += 0.6f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    newPlatform.GetComponent<MovingPlatform>().speed += 0.6f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
-                else if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
-                    g.GetComponent<MovingPlatform>().speed -= 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                else if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed -= 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
                 else {
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
             }
             else if ((GlobalVariables.score >= 384) && (GlobalVariables.score < 576)) {
-                rand = Random.Range(4, 10);
+                randomPlatform = Random.Range(4, 10);
 
-                g = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
-                h = Random.Range(3.4f, 6.0f);
-                g.GetComponent<MovingPlatform>().speed = h;
+                newPlatform = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
+                newPlatform.GetComponent<MovingPlatform>().speed = Random.Range(3.4f, 6.0f);
 
-                if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
-                    g.GetComponent<MovingPlatform>().speed += 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed += 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
-                else if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
-                    g.GetComponent<MovingPlatform>().speed -= 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                else if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed -= 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
                 else {
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
             }
             else if ((GlobalVariables.score >= 576) && (GlobalVariables.score < 768)) {
-                rand = Random.Range(2, 10);
+                randomPlatform = Random.Range(2, 10);
 
-                g = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
-                h = Random.Range(3.4f, 6.6f);
-                g.GetComponent<MovingPlatform>().speed = h;
+                newPlatform = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
+                newPlatform.GetComponent<MovingPlatform>().speed = Random.Range(3.4f, 6.6f);
 
-                if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
-                    g.GetComponent<MovingPlatform>().speed += 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed += 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
-                else if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
-                    g.GetComponent<MovingPlatform>().speed -= 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                else if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed -= 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
                 else {
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
             }
-            else if ((GlobalVariables.score >= 765) && (GlobalVariables.score < 960)) {
-                rand = Random.Range(2, 8);
+            else if ((GlobalVariables.score >= 768) && (GlobalVariables.score < 960)) {
+                randomPlatform = Random.Range(2, 8);
 
-                g = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
-                h = Random.Range(3.8f, 7.2f);
-                g.GetComponent<MovingPlatform>().speed = h;
+                newPlatform = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
+                newPlatform.GetComponent<MovingPlatform>().speed = Random.Range(3.8f, 7.2f);
 
-                if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
-                    g.GetComponent<MovingPlatform>().speed += 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed += 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
-                else if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
-                    g.GetComponent<MovingPlatform>().speed -=1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                else if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed -=1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
                 else {
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
             }
             else if ((GlobalVariables.score >= 960) && (GlobalVariables.score < 1152)) {
-                rand = Random.Range(1, 8);
+                randomPlatform = Random.Range(1, 8);
 
-                g = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
-                h = Random.Range(3.8f, 7.8f);
-                g.GetComponent<MovingPlatform>().speed = h;
+                newPlatform = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
+                newPlatform.GetComponent<MovingPlatform>().speed = Random.Range(3.8f, 7.8f);
 
-                if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
-                    g.GetComponent<MovingPlatform>().speed += 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed += 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
-                else if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
-                    g.GetComponent<MovingPlatform>().speed -= 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                else if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed -= 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
                 else {
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
             }
             else if ((GlobalVariables.score >=1152) && (GlobalVariables.score < 1344)) {
-                rand = Random.Range(1, 6);
+                randomPlatform = Random.Range(1, 6);
 
-                g = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
-                h = Random.Range(4.2f, 8.6f);
-                g.GetComponent<MovingPlatform>().speed = h;
+                newPlatform = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
+                newPlatform.GetComponent<MovingPlatform>().speed = Random.Range(4.2f, 8.6f);
 
-                if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
-                    g.GetComponent<MovingPlatform>().speed += 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed += 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
-                else if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
-                    g.GetComponent<MovingPlatform>().speed -= 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                else if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed -= 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
                 else {
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
             }
             else {
-                rand = Random.Range(0, 4);
+                randomPlatform = Random.Range(0, 4);
 
-                g = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
-                h = Random.Range(4.6f, 9.2f);
-                g.GetComponent<MovingPlatform>().speed = h;
+                newPlatform = Instantiate(platform, new Vector2(Random.Range(-4f, 4f), levelManager.GetComponent<LevelManager>().platformPositionY), platform.transform.rotation) as GameObject;
+                newPlatform.GetComponent<MovingPlatform>().speed = Random.Range(4.6f, 9.2f);
 
-                if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
-                    g.GetComponent<MovingPlatform>().speed += 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed += 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
-                else if ((g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (g.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
-                    g.GetComponent<MovingPlatform>().speed -= 1.0f;
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                else if ((newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed > -1.5f) && (newPlatform.GetComponent<MovingPlatform>().speed - GlobalVariables.lastPlatformSpeed < 0)) {
+                    newPlatform.GetComponent<MovingPlatform>().speed -= 1.0f;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }
                 else {
-                    GlobalVariables.lastPlatformSpeed = g.GetComponent<MovingPlatform>().speed;
+                    GlobalVariables.lastPlatformSpeed = newPlatform.GetComponent<MovingPlatform>().speed;
                 }                
             }
 
             // Each case sets both the sprite and a matching collider. Widths step by about 0.26
             // units and height stays at 0.55. Changing a sprite needs its collider width changed
             // too.
-            switch (rand) {
+            switch (randomPlatform) {
                 case 0:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeOne;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeOne;
                     colliderSize = new Vector2(2.3f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
                     break;
 
                 case 1:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeTwo;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeTwo;
                     colliderSize = new Vector2(2.56f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
                     break;
 
                 case 2:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeThree;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeThree;
                     colliderSize = new Vector2(2.81f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
                     break;
 
                 case 3:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeFour;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeFour;
                     colliderSize = new Vector2(3.07f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
                     break;
 
                 case 4:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeFive;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeFive;
                     colliderSize = new Vector2(3.22f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
                     // Small downward offset to line the collider up with this sprite. The same
                     // applies in cases 5 and 11.
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, -0.02f);
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, -0.02f);
                     break;
 
                 case 5:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeSix;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeSix;
                     colliderSize = new Vector2(3.58f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, -0.03f);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, -0.03f);
                     break;
 
                 case 6:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeSeven;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeSeven;
                     colliderSize = new Vector2(3.84f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0f, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0f, 0);
                     break;
 
                 case 7:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeEight;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeEight;
                     colliderSize = new Vector2(4.1f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
                     break;
 
                 case 8:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeNine;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeNine;
                     colliderSize = new Vector2(4.35f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
                     break;
 
                 case 9:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeTen;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeTen;
                     colliderSize = new Vector2(4.61f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
                     break;
 
                 case 10:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeEleven;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeEleven;
                     colliderSize = new Vector2(4.86f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, 0);
                     break;
 
                 case 11:
-                    g.GetComponent<SpriteRenderer>().sprite = platformTypeTwelve;
+                    newPlatform.GetComponent<SpriteRenderer>().sprite = platformTypeTwelve;
                     colliderSize = new Vector2(5.12f, 0.55f);
-                    g.GetComponent<BoxCollider2D>().size = colliderSize;
-                    g.GetComponent<BoxCollider2D>().center = new Vector2(0, -0.02f);
+                    newPlatform.GetComponent<BoxCollider2D>().size = colliderSize;
+                    newPlatform.GetComponent<BoxCollider2D>().center = new Vector2(0, -0.02f);
                     break;
 
                 default:
@@ -380,7 +371,7 @@ public class MovingPlatform : MonoBehaviour {
             GlobalVariables.platformDestroyTime = Time.timeSinceLevelLoad;
             // The platform landed on, not the new one, becomes the one the player rides in
             // PlayerControlls.FixedUpdate.
-            GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControlls>().activePlatform = transform.gameObject;
+            GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControlls>().activePlatform = gameObject;
         }
     }
 
