@@ -3,11 +3,11 @@ using UnityEngine;
 public class SetBackground : MonoBehaviour {
 	
 	private int startBackground;
-    private TextMesh nextChapterText;
+    private TextMesh nextCheckpointText;
 
     void Awake() {
 		startBackground = 0;
-        nextChapterText = GameObject.Find("NextCheckpoint").GetComponent<TextMesh>();
+        nextCheckpointText = GameObject.Find("NextCheckpoint").GetComponent<TextMesh>();
 	}
 
     /// <summary>
@@ -25,7 +25,7 @@ public class SetBackground : MonoBehaviour {
 				SoundManager.dayToNightChange.Play();
 			}
 
-            nextChapterText.color = new Color(1, 1, 1);
+            nextCheckpointText.color = new Color(1, 1, 1);
 
 			startBackground = 1;
 		}
@@ -38,7 +38,7 @@ public class SetBackground : MonoBehaviour {
 				SoundManager.nightToDayChange.Play();
 			}
 
-            nextChapterText.color = new Color(0.84f, 0.28f, 0.17f);
+            nextCheckpointText.color = new Color(0.84f, 0.28f, 0.17f);
 
 			startBackground = 0;
 		}
